@@ -161,6 +161,7 @@ public class GameController : MonoBehaviour {
     {
         stateOfTheGame = GameStates.waitingToStart;
         showPanel(UIPanelsName.waitingToStartPanel.ToString());
+        setBoundry();
     }
 
     public void startButtonClicked() {

@@ -12,7 +12,7 @@ public class MainPiller : MonoBehaviour {
 	}
 
     public void setMaterial() {
-      
+        GetComponent<MeshRenderer>().material = PlatformMaterialHolder.instance.levelMaterials[PlatformMaterialHolder.instance.getLevelNumber()];
     }
 
     IEnumerator startFollowing() {
