@@ -161,17 +161,12 @@ public class JobTests {
     }
 
     [Fact]
-    public void FacebookActivatesOnStartAndEachResume() {
-        string output = Output(() => {
-            FacebookManager manager = Add<FacebookManager>();
-            manager.gameObject.SendMessage("OnApplicationPause", true);
-            manager.gameObject.SendMessage("OnApplicationPause", false);
-        });
-        Assert.Equal(1, Count(output, "initialised"));
-        Assert.Equal(2, Count(output, "app activated"));
+    public void FacebookInitialisesOnceAndActivatesOnStartAndEachResume() {
+        FacebookManager manager = null;
+        Assert.Equal("Facebook SDK initialised\nFacebook app activated\n", Output(() => manager = Add<FacebookManager>()));
+        Assert.Equal("", Output(() => manager.gameObject.SendMessage("OnApplicationPause", true)));
+        Assert.Equal("Facebook app activated\n", Output(() => manager.gameObject.SendMessage("OnApplicationPause", false)));
     }
-
-    static int Count(string text, string part) => text.Split(part).Length - 1;
 
     [Fact]
     public void ScenesLoadByNameAndNextLevelShowsAnInterstitialUnlessAdsWereBought() {
