@@ -28,9 +28,8 @@ static class Program {
         Camera camera = Add<Camera>("Main Camera");
         camera.aspect = 9f / 16f;
         camera.transform.position = new Vector3(0, 0, -10);
-        Transform ball = Add<Transform>("Ball");
-        CameraMovement cameraMovement = camera.gameObject.AddComponent<CameraMovement>();
-        cameraMovement.target = ball;
+        Transform ball = new GameObject("Ball").transform;
+        camera.gameObject.AddComponent<CameraMovement>().target = ball;
 
         GameController game = Add<GameController>("GameController");
         game.uiPanels = new List<GameObject>();
@@ -95,10 +94,8 @@ static class Program {
                 Debug.Log($"t = {frame * 0.02f:0.0} s: panel {game.uiPanels.Find(p => p.activeSelf).name}, ball y = {ball.position.y:0.00}, "
                     + $"camera y = {camera.transform.position.y:0.00}, pillar y = {pillar.transform.position.y:0.00}, obstacle angle = {obstacle.transform.localEulerAngles.z:0.0}");
         }
-        Debug.Log("Pillar material: " + pillar.GetComponent<MeshRenderer>().material.name + ", background colours: " + background.GetComponent<MeshFilter>().mesh.colors.Length);
-        Debug.Log("Sound volume: " + AudioListener.volume + ", edges: left " + game.leftEdge.transform.position.x.ToString("0.00") + ", top " + game.TopEdge.transform.position.y);
         game.removeAds();
-        Debug.Log("Toast: " + game.toastMessage.text);
+        Debug.Log("Pillar material: " + pillar.GetComponent<MeshRenderer>().material.name + ", toast: " + game.toastMessage.text);
         Leaderboard.reportScore(42, Leaderboard.staticLeaderboardIdForScore);
         game.showLeaderboard();
     }

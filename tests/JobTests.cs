@@ -64,8 +64,7 @@ public class JobTests {
             g.toast.SetActive(false);
             g.toast.AddComponent<DisableObject>();
             g.toastMessage = g.toast.AddComponent<Text>();
-            g.removeAdsButton = Add<Button>();
-            g.removeAdsButton.gameObject.AddComponent<Image>();
+            g.removeAdsButton = Add<Button>(b => b.gameObject.AddComponent<Image>());
             g.removeAdsSprite = new Sprite();
             g.adsRemovedSprite = new Sprite();
             g.settingsPanel = new GameObject("settings");
@@ -73,14 +72,9 @@ public class JobTests {
         });
     }
 
-    static int ActivePanel(GameController game) {
-        Assert.Single(game.uiPanels, p => p.activeSelf);
-        return game.uiPanels.FindIndex(p => p.activeSelf);
-    }
-
     class Tile : MonoBehaviour {
-        public static List<Tile> made = new List<Tile>();
-        void Awake() => made.Add(this);
+        public static List<float> heights = new List<float>();
+        void Awake() => heights.Add((float)Math.Round(transform.position.y, 2));
     }
 
     [Fact]
@@ -88,10 +82,10 @@ public class JobTests {
         GameObject prefab = new GameObject("bg");
         prefab.SetActive(false);
         prefab.AddComponent<Tile>();
-        Tile.made.Clear();
+        Tile.heights.Clear();
         Add<BackgroundManager>(b => b.bgPrefab = prefab);
         PlayerLoop.Step(0.02f);
-        Assert.Equal(new[] { 5f, 1.43f, -2.14f, -5.71f, -9.28f }, Tile.made.ConvertAll(t => (float)Math.Round(t.transform.position.y, 2)));
+        Assert.Equal(new[] { 5f, 1.43f, -2.14f, -5.71f, -9.28f }, Tile.heights);
     }
 
     [Fact]
@@ -130,24 +124,21 @@ public class JobTests {
         PlayerPrefs.SetInt("ADSREMOVED", 1);
         PlayerPrefs.SetString("AudioStatus", "OFF");
         Add<ClearPlayerPrefs>();
-        Assert.Equal(0, PlayerPrefs.GetInt("ADSREMOVED", 0));
-        Assert.Equal("none", PlayerPrefs.GetString("AudioStatus", "none"));
+        Assert.Equal((0, "none"), (PlayerPrefs.GetInt("ADSREMOVED", 0), PlayerPrefs.GetString("AudioStatus", "none")));
     }
 
     [Fact]
     public void ObjectsHideAfterTheirDelayAfterEachEnable() {
-        DeactivateAfter after = Add<DeactivateAfter>();
-        DisableObject disable = Add<DisableObject>();
+        GameObject after = Add<DeactivateAfter>().gameObject, disable = Add<DisableObject>().gameObject;
         for (int round = 0; round < 2; round++) {
             Run(0.9f);
-            Assert.True(disable.gameObject.activeSelf);
+            Assert.True(disable.activeSelf);
             Run(0.2f);
-            Assert.False(disable.gameObject.activeSelf);
-            Assert.True(after.gameObject.activeSelf);
+            Assert.Equal((false, true), (disable.activeSelf, after.activeSelf));
             Run(1);
-            Assert.False(after.gameObject.activeSelf);
-            after.gameObject.SetActive(true);
-            disable.gameObject.SetActive(true);
+            Assert.False(after.activeSelf);
+            after.SetActive(true);
+            disable.SetActive(true);
         }
     }
 
@@ -176,8 +167,7 @@ public class JobTests {
         game.restartGame();
         Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
         Add<FadePanelForServices>(f => f.nextLeveToLoad = "ShopScene").loadNextScene();
-        Assert.Equal("ShopScene", SceneManager.GetActiveScene().name);
-        Assert.Contains("Error", Output(() => Add<FadePanelForServices>().loadNextScene()));
+        Assert.Contains("Error", Output(Add<FadePanelForServices>().loadNextScene));
         Assert.Equal("ShopScene", SceneManager.GetActiveScene().name);
 
         Add<AdsManager>(a => a.interstitialAdUnitId = "unit");
@@ -189,15 +179,18 @@ public class JobTests {
         Assert.DoesNotContain("Interstitial", Output(loader.loadNextLevel));
     }
 
+    static int ActivePanel(GameController game) {
+        Assert.Single(game.uiPanels, p => p.activeSelf);
+        return game.uiPanels.FindIndex(p => p.activeSelf);
+    }
+
     [Fact]
     public void GameStartsWaitingWithOnePanelAndShowsPanelsByName() {
         GameController game = Controller();
         Add<GameController>();
-        Assert.Same(game, GameController.instance);
-        Assert.Equal(60, Application.targetFrameRate);
+        Assert.Equal((game, 60), (GameController.instance, Application.targetFrameRate));
         PlayerLoop.Step(0.02f);
-        Assert.Equal(GameStates.waitingToStart, game.stateOfTheGame);
-        Assert.Equal(1, ActivePanel(game));
+        Assert.Equal((GameStates.waitingToStart, 1), (game.stateOfTheGame, ActivePanel(game)));
         foreach (UIPanelsName panel in Enum.GetValues<UIPanelsName>()) {
             game.showPanel(panel.ToString());
             Assert.Equal((int)panel, ActivePanel(game));
@@ -211,11 +204,8 @@ public class JobTests {
     [Fact]
     public void NextColourGivesEveryColourOncePerRound() {
         GameController game = Controller();
-        for (int round = 0; round < 3; round++) {
-            HashSet<Color> seen = new HashSet<Color>();
-            for (int i = 0; i < 3; i++) seen.Add(game.getTheNextColor());
-            Assert.Equal(3, seen.Count);
-        }
+        for (int round = 0; round < 3; round++)
+            Assert.Equal(3, new HashSet<Color> { game.getTheNextColor(), game.getTheNextColor(), game.getTheNextColor() }.Count);
     }
 
     [Fact]
@@ -228,9 +218,7 @@ public class JobTests {
         Assert.True(game.toast.activeSelf);
         game.toast.SetActive(false);
         game.restoreIAP();
-        Assert.True(game.toast.activeSelf);
-        Assert.False(GameController.adsBought());
-        Assert.Equal(0, PlayerPrefs.GetInt("ADSREMOVED", 0));
+        Assert.Equal((true, 0), (game.toast.activeSelf, PlayerPrefs.GetInt("ADSREMOVED", 0)));
 
         UnityPurchasing.paidByTest.Add(AdRemover.instance.removeAdsProductId);
         game.removeAds();
@@ -248,8 +236,7 @@ public class JobTests {
     public void ToastShowsTheMessageThenHidesItself() {
         GameController game = Controller();
         game.showToast("Saved");
-        Assert.True(game.toast.activeSelf);
-        Assert.Equal("Saved", game.toastMessage.text);
+        Assert.Equal((true, "Saved"), (game.toast.activeSelf, game.toastMessage.text));
         Run(1.1f);
         Assert.False(game.toast.activeSelf);
     }
@@ -276,9 +263,8 @@ public class JobTests {
     public void LeaderboardSignsInAtStartThenReportsAndShowsScores() {
         GameController game = Controller();
         Add<LeaderboardIds>(l => l.androidLeaderdId = "levels");
-        Assert.Equal("levels", LeaderboardIds.staticLeaderboardId);
         Add<Leaderboard>(l => { l.androidLeaderdIdForScore = "score"; l.iosLeaderbaordIdForScore = "ios"; });
-        Assert.Equal("score", Leaderboard.staticLeaderboardIdForScore);
+        Assert.Equal(("levels", "score"), (LeaderboardIds.staticLeaderboardId, Leaderboard.staticLeaderboardIdForScore));
         Assert.DoesNotContain("Posted", Output(() => Leaderboard.reportScore(7, "score")));
         Assert.Contains("signed in", Output(() => PlayerLoop.Step(0.02f)));
         Assert.Contains("Posted", Output(() => Leaderboard.reportScore(120, "score")));
@@ -290,11 +276,9 @@ public class JobTests {
         Camera camera = MainCamera(3);
         Material second = new Material();
         Add<PlatformMaterialHolder>(h => { h.levelNumber = 1; h.levelMaterials = new List<Material> { new Material(), second }; });
-        MainPiller pillar = Add<MainPiller>();
-        pillar.gameObject.AddComponent<MeshRenderer>();
+        MainPiller pillar = Add<MainPiller>(p => p.gameObject.AddComponent<MeshRenderer>());
         Run(0.2f);
-        Assert.Equal(4, pillar.transform.position.y);
-        Assert.Same(second, pillar.GetComponent<MeshRenderer>().material);
+        Assert.Equal((4f, second), (pillar.transform.position.y, pillar.GetComponent<MeshRenderer>().material));
         camera.transform.position = new Vector3(0, 7, -10);
         Run(0.12f);
         Assert.Equal(8, pillar.transform.position.y);
@@ -305,23 +289,17 @@ public class JobTests {
         Sprite on = new Sprite(), off = new Sprite();
         AudioListener.volume = 0;
         MuteScript mute = Add<MuteScript>(m => { m.imageOnSprite = on; m.imageOffSprite = off; m.muteButtonImage = m.gameObject.AddComponent<Image>(); });
-        Assert.Equal(1, AudioListener.volume);
-        Assert.Same(on, mute.muteButtonImage.sprite);
+        Assert.Equal((1f, on), (AudioListener.volume, mute.muteButtonImage.sprite));
         mute.audioONOFF();
-        Assert.Equal("OFF", PlayerPrefs.GetString("AudioStatus", ""));
-        Assert.Equal(0, AudioListener.volume);
-        Assert.Same(off, mute.muteButtonImage.sprite);
+        Assert.Equal(("OFF", 0f, off), (PlayerPrefs.GetString("AudioStatus", ""), AudioListener.volume, mute.muteButtonImage.sprite));
         mute.audioONOFF();
-        Assert.Equal("ON", PlayerPrefs.GetString("AudioStatus", ""));
-        Assert.Equal(1, AudioListener.volume);
+        Assert.Equal(("ON", 1f, on), (PlayerPrefs.GetString("AudioStatus", ""), AudioListener.volume, mute.muteButtonImage.sprite));
     }
 
     [Fact]
     public void PooledObstacleTurnsOnAndSwingsEndlessly() {
-        Obstacle obstacle = Add<Obstacle>();
+        Obstacle obstacle = Add<Obstacle>(o => o.gameObject.AddComponent<BoxCollider>().enabled = false);
         obstacle.gameObject.SetActive(false);
-        BoxCollider collider = obstacle.gameObject.AddComponent<BoxCollider>();
-        collider.enabled = false;
         List<GameObject> children = new List<GameObject>();
         for (int i = 0; i < 4; i++) {
             children.Add(new GameObject("part " + i));
@@ -331,12 +309,11 @@ public class JobTests {
         }
         children[1].AddComponent<ObstacleEnabler>();
         obstacle.OnObjectSpawnedUsingPool();
-        Assert.True(obstacle.gameObject.activeSelf && collider.enabled && children[0].activeSelf && children[1].activeSelf);
+        Assert.True(obstacle.gameObject.activeSelf && obstacle.GetComponent<BoxCollider>().enabled && children[0].activeSelf && children[1].activeSelf);
         Assert.True(children[2].GetComponent<MeshRenderer>().enabled && children[3].GetComponent<MeshRenderer>().enabled);
 
         obstacle.rotateRight();
-        float[] expected = { 30, 60, 30, 0, 30, 60 };
-        foreach (float angle in expected) {
+        foreach (float angle in new float[] { 30, 60, 30, 0, 30, 60 }) {
             Run(1);
             Assert.Equal(angle, obstacle.transform.localEulerAngles.z, 2f);
         }
@@ -348,27 +325,28 @@ public class JobTests {
         Assert.Contains("details?id=", Output(RateUs.RateClick));
     }
 
-    static Mesh Quad() {
-        return new Mesh { vertices = new Vector3[4], uv = new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(0.25f, 1), new Vector2(1, 1) } };
+    static MeshFilter Quad(Component component) {
+        MeshFilter filter = component.gameObject.AddComponent<MeshFilter>();
+        filter.mesh = new Mesh { vertices = new Vector3[4], uv = new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(0.25f, 1), new Vector2(1, 1) } };
+        return filter;
     }
 
     [Fact]
     public void GradientsBlendByUAndFollowTheLevel() {
         Color top = new Color(1, 1, 1), bottom = new Color(0, 0, 0);
-        Mesh mesh = Quad();
-        Add<Gradiant>(g => { g.gameObject.AddComponent<MeshFilter>().mesh = mesh; g.topColor = top; g.bottomColor = bottom; });
+        Mesh mesh = Quad(Add<Gradiant>(g => { g.topColor = top; g.bottomColor = bottom; })).mesh;
         PlayerLoop.Step(0.02f);
         Assert.Equal(Array.ConvertAll(mesh.uv, uv => Color.Lerp(top, bottom, uv.x)), mesh.colors);
 
         PlatformMaterialHolder holder = Add<PlatformMaterialHolder>();
-        Mesh quad = Quad();
         Gradiant2 background = Add<Gradiant2>(g => {
-            g.gameObject.AddComponent<MeshFilter>().mesh = quad;
+            Quad(g);
             g.changeItLive = true;
             g.colorsList = new List<Gradiant2.GradiantColors> { new Gradiant2.GradiantColors { topColor = top, bottomColor = bottom },
                 new Gradiant2.GradiantColors { topColor = Color.blue, bottomColor = Color.red } };
         });
         Run(0.3f);
+        Mesh quad = background.GetComponent<MeshFilter>().mesh;
         Assert.Equal(new[] { bottom, top, bottom, top }, quad.colors);
         holder.levelNumber = 1;
         Run(0.5f);
@@ -377,25 +355,25 @@ public class JobTests {
         Assert.Throws<ArgumentOutOfRangeException>(background.changeBackgroundColor);
     }
 
-    static List<UIVertex> Vertices(VertexHelper helper) {
+    static List<float> ModifiedX(bl_TextSpace effect, VertexHelper helper) {
+        effect.ModifyMesh(helper);
         List<UIVertex> verts = new List<UIVertex>();
         helper.GetUIVertexStream(verts);
-        return verts;
+        return verts.ConvertAll(v => v.position.x);
     }
 
     [Fact]
     public void LetterSpacingShiftsEachLetterByLine() {
         VertexHelper helper = new VertexHelper();
         helper.AddUIVertexTriangleStream(new List<UIVertex>(new UIVertex[6 * 8]));
-        bl_TextSpace missing = Add<bl_TextSpace>();
-        Assert.Contains("Warning", Output(() => missing.ModifyMesh(helper)));
-        Assert.All(Vertices(helper), v => Assert.Equal(0, v.position.x));
+        List<float> unchanged = null;
+        Assert.Contains("Warning", Output(() => unchanged = ModifiedX(Add<bl_TextSpace>(), helper)));
+        Assert.All(unchanged, x => Assert.Equal(0, x));
 
         Text text = Add<Text>(t => { t.text = "abc\nde\nf"; t.fontSize = 40; t.alignment = TextAnchor.MiddleCenter; });
         text.gameObject.AddComponent<bl_TextSpace>().spacing = 10;
-        text.GetComponent<bl_TextSpace>().ModifyMesh(helper);
-        List<UIVertex> verts = Vertices(helper);
+        List<float> shifted = ModifiedX(text.GetComponent<bl_TextSpace>(), helper);
         float[] expected = { -4, 0, 4, 0, -2, 2, 0, 0 };
-        for (int i = 0; i < verts.Count; i++) Assert.Equal(expected[i / 6], verts[i].position.x);
+        for (int i = 0; i < shifted.Count; i++) Assert.Equal(expected[i / 6], shifted[i]);
     }
 }
