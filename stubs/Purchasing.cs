@@ -69,7 +69,7 @@ namespace UnityEngine.Purchasing {
             internal List<string> productIds;
 
             public void InitiatePurchase(string productId) {
-                Product product = new Product { definition = new ProductDefinition { id = productId } };
+                Product product = Named(productId);
                 if (productIds.Contains(productId) && paidByTest.Contains(productId)) listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
                 else listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
             }
@@ -78,9 +78,11 @@ namespace UnityEngine.Purchasing {
 
             public void RestoreTransactions(Action<bool> callback) {
                 foreach (string productId in productIds.FindAll(paidByTest.Contains))
-                    listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = new Product { definition = new ProductDefinition { id = productId } } });
+                    listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = Named(productId) });
                 callback(true);
             }
+
+            static Product Named(string productId) => new Product { definition = new ProductDefinition { id = productId } };
         }
     }
 }
