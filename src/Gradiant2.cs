@@ -59,8 +59,8 @@ public class Gradiant2 : MonoBehaviour
     {
         while (true)
         {
-            changeBackgroundColor();
             yield return new WaitForSeconds(0.5f);
+            changeBackgroundColor();
         }
     }
 

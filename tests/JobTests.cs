@@ -338,13 +338,14 @@ public class JobTests {
         PlayerLoop.Step(0.02f);
         Assert.Equal(Array.ConvertAll(mesh.uv, uv => Color.Lerp(top, bottom, uv.x)), mesh.colors);
 
-        PlatformMaterialHolder holder = Add<PlatformMaterialHolder>();
         Gradiant2 background = Add<Gradiant2>(g => {
             Quad(g);
             g.changeItLive = true;
             g.colorsList = new List<Gradiant2.GradiantColors> { new Gradiant2.GradiantColors { topColor = top, bottomColor = bottom },
                 new Gradiant2.GradiantColors { topColor = Color.blue, bottomColor = Color.red } };
         });
+        PlayerLoop.Step(0.02f);
+        PlatformMaterialHolder holder = Add<PlatformMaterialHolder>();
         Run(0.3f);
         Mesh quad = background.GetComponent<MeshFilter>().mesh;
         Assert.Equal(new[] { bottom, top, bottom, top }, quad.colors);
