@@ -16,12 +16,12 @@ namespace UnityEngine.UI {
             IList<UILineInfo> lines = text.cachedTextGenerator.lines;
             string[] results = new string[lines.Count];
 
-            for (int i = 0; i < ((ICollection<UILineInfo>) lines).Count; i++) {
-                if (i + 1 < ((ICollection<UILineInfo>) lines).Count) {
+            for (int i = 0; i < lines.Count; i++) {
+                if (i + 1 < lines.Count) {
                     // Length up to the next line's start minus one, which drops the single
                     // separator character between the lines.
-                    int index = lines[i + 1].startCharIdx - 1 - lines[i].startCharIdx;
-                    results[i] = text.text.Substring(lines[i].startCharIdx, index);
+                    int length = lines[i + 1].startCharIdx - 1 - lines[i].startCharIdx;
+                    results[i] = text.text.Substring(lines[i].startCharIdx, length);
                 }
                 else {
                     results[i] = text.text.Substring(lines[i].startCharIdx);
