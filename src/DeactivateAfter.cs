@@ -7,10 +7,10 @@ public class DeactivateAfter : MonoBehaviour
     private void OnEnable()
     {
         // Re-armed on every enable so pooled objects hide again each reuse.
-        Invoke("destroyMe", destroyAfterTime);
+        Invoke("deactivateMe", destroyAfterTime);
     }
 
-    void destroyMe() {
+    void deactivateMe() {
         this.gameObject.SetActive(false);
     }
 }
