@@ -15,12 +15,12 @@ public class Gradiant : MonoBehaviour
     {
         Mesh mesh = GetComponent<MeshFilter>().mesh;
 
-        Vector2[] verticesPos = mesh.uv;
+        Vector2[] uvs = mesh.uv;
 
 
-        Color[] colors = new Color[verticesPos.Length];
-        for (int i = 0; i < verticesPos.Length; i++)
-            colors[i] = Color.Lerp(topColor, bottomColor, verticesPos[i].x);
+        Color[] colors = new Color[uvs.Length];
+        for (int i = 0; i < uvs.Length; i++)
+            colors[i] = Color.Lerp(topColor, bottomColor, uvs[i].x);
         mesh.colors = colors;
     }
 }
