@@ -19,9 +19,9 @@ public class MuteScript : MonoBehaviour {
     public void audioONOFF()
     {
         // A missing key counts as "ON", so sound starts enabled.
-        string temp = PlayerPrefs.GetString("AudioStatus", "ON");
+        string audioStatus = PlayerPrefs.GetString("AudioStatus", "ON");
 
-        if (temp == "ON")
+        if (audioStatus == "ON")
         {
             PlayerPrefs.SetString("AudioStatus", "OFF");
             muteButtonImage.sprite = imageOffSprite;
@@ -36,9 +36,9 @@ public class MuteScript : MonoBehaviour {
 
     public void setImages()
     {
-        string temp = PlayerPrefs.GetString("AudioStatus", "ON");
+        string audioStatus = PlayerPrefs.GetString("AudioStatus", "ON");
 
-        if (temp == "ON")
+        if (audioStatus == "ON")
         {
             unMuteEverything();
             muteButtonImage.sprite = imageOnSprite;
